@@ -30,6 +30,7 @@ public static class Host
     public static void Load(string name) {
         scene = name;
         SceneManager.requested = null;
+        Input.keyDown = KeyCode.None;
         objects.Clear();
         touching.Clear();
         if (name == "menu") New().AddComponent<menu>();
