@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Coin : MonoBehaviour
 {
-    bool Disable;
+    bool pickedup;
     AudioSource AS;
     float ds, size;
 
@@ -24,7 +24,7 @@ public class Coin : MonoBehaviour
 		size += ds * Time.deltaTime;
 		transform.localScale = new Vector3(size * 0.06f, size * 0.3f, 1f);
 		// Hide only after the shared camera sound has finished, so the pickup sound plays through.
-		if (Disable && !AS.isPlaying) {
+		if (pickedup && !AS.isPlaying) {
 			gameObject.SetActive(false);
 		}
 	}
@@ -32,7 +32,7 @@ public class Coin : MonoBehaviour
 	private void OnTriggerEnter2D( Collider2D collision) {
 		if (collision.gameObject.CompareTag("Player")) {
 			AS.Play();
-			Disable = true;
+			pickedup = true;
 		}
 	}
 }
