@@ -8,7 +8,7 @@ public class player : MonoBehaviour
 
     bool Jenabled, Menable;
     AudioSource AS;
-    float deltas, mdelta, mdelta2;
+    float mapstartx, mdelta, nextmdelta;
     Rigidbody2D rgbd;
     Vector2 jumpf;
 
@@ -21,9 +21,9 @@ public class player : MonoBehaviour
         AS = GetComponent<AudioSource>();
         rgbd = GetComponent<Rigidbody2D>();
         jumpf = new Vector2(0f, defjump);
-        deltas = map.transform.position.x;
+        mapstartx = map.transform.position.x;
         mdelta = 0f;
-        mdelta2 = defmdelta;
+        nextmdelta = defmdelta;
     }
 
     void Update() {
@@ -71,7 +71,7 @@ public class player : MonoBehaviour
     }
     public void slowmove(float percent) {
         // With defaults, percent 1 gives speed 3, and percent 0.5 gives 1.5.
-        mdelta2 = (defmdelta-2) * percent;
+        nextmdelta = (defmdelta-2) * percent;
     }
     public void slowsound(float percent) {
         // Pitch runs from 0.3 at percent 0 up to 1 at percent 1.
@@ -81,7 +81,7 @@ public class player : MonoBehaviour
     public void move() {
         Menable = true;
         // The speed only takes effect on the next move call.
-        mdelta = mdelta2;
+        mdelta = nextmdelta;
     }
     public void nomove() {
         Menable = false;
