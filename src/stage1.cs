@@ -7,7 +7,7 @@ public class stage1 : MonoBehaviour
     public GameObject[] s1;
     public player plrsc;
 
-    SpriteRenderer s;
+    SpriteRenderer bgrenderer;
     public Color[] stages;
 
 	public stage1() {
@@ -15,8 +15,8 @@ public class stage1 : MonoBehaviour
 	}
 
 	void Start() {
-        s = background.GetComponent<SpriteRenderer>();
-        s.color = stages[0];
+        bgrenderer = background.GetComponent<SpriteRenderer>();
+        bgrenderer.color = stages[0];
     }
 
     void Update() {
@@ -24,7 +24,7 @@ public class stage1 : MonoBehaviour
             // Fraction of the way from this checkpoint to the next, used to blend the colour;
             // stages and s1 need at least five entries.
             float dist = Vector3.Distance(s1[currentstage].transform.position, plr.transform.position) / Vector3.Distance(s1[currentstage].transform.position, s1[currentstage + 1].transform.position);
-            s.color = Color.Lerp(stages[currentstage], stages[currentstage+1], dist);
+            bgrenderer.color = Color.Lerp(stages[currentstage], stages[currentstage+1], dist);
         }
 
         if (currentstage >= 0) {
